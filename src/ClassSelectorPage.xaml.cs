@@ -4,13 +4,12 @@ using Xamarin.Forms;
 using HSMetaDetector.Enums;
 using ReactiveUI;
 using HSMetaDetector.ViewModels;
-using HSMetaDetector.Helpers;
 using Microsoft.AppCenter.Analytics;
 using System.Collections.Generic;
 
 namespace HSMetaDetector
 {
-    public partial class ClassSelectorPage : ContentPage, IViewFor<ClassSelectorViewModel>, IActivatable
+    public partial class ClassSelectorPage : ContentPage, IViewFor<ClassSelectorViewModel>, IActivatableView
     {
         /// <summary>
         /// OneWay with a null default; the constructor always sets it before the XAML is loaded.

@@ -13,7 +13,6 @@ using Polly;
 using HSMetaDetector.Enums;
 using Refit;
 using Microsoft.AppCenter;
-using Microsoft.AppCenter.Crashes;
 using HSMetaDetector.Comparers;
 
 namespace HSMetaDetector.ViewModels
@@ -148,7 +147,7 @@ namespace HSMetaDetector.ViewModels
                     cardsInDecks.AddRange(deck.Cards);
                 }
                 // Distinct compares DeckCardDTO instances, so the membership test below matches by
-                // Id rather than relying on it.
+                // Id, and the first fill takes one entry for each Id.
                 List<DeckCardDTO> distinctCardsInDecks = cardsInDecks.Distinct().ToList();
 
                 //Create a list of cards that should be removed.
@@ -157,7 +156,7 @@ namespace HSMetaDetector.ViewModels
                 if (addToPotentialCardList)
                 {
                     // Every card id in the decks must exist in AllCards, or First throws here.
-                    foreach (var card in cardsInDecks.Distinct().ToList())
+                    foreach (var card in cardsInDecks.DistinctBy(c => c.Id).ToList())
                     {
                         CardDTO actualCard = AllCards.First(o => o.Id == card.Id);
                         PotentialCards.Add(new PotentialCard(actualCard));

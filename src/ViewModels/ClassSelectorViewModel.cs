@@ -67,8 +67,8 @@ namespace HSMetaDetector.ViewModels
             set { this.RaiseAndSetIfChanged(ref progressBarValue, value); }
         }
 
-        public ReactiveCommand ShowCardSelector { get; set; }
-        public ReactiveCommand UpdateIncludeWildDeckSetting { get; set; }
+        public ReactiveCommand<HearthstoneClass, Unit> ShowCardSelector { get; set; }
+        public ReactiveCommand<bool, Unit> UpdateIncludeWildDeckSetting { get; set; }
 
         public ClassSelectorViewModel()
         {

@@ -10,7 +10,7 @@ using Xamarin.Forms.Xaml;
 namespace HSMetaDetector.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class CardSelectorPage : TabbedPage, IViewFor<CardSelectorViewModel>, IActivatable
+    public partial class CardSelectorPage : TabbedPage, IViewFor<CardSelectorViewModel>, IActivatableView
     {
         private BindableProperty ViewModelPoperty =
             BindableProperty.Create(nameof(ViewModel), typeof(CardSelectorViewModel), typeof(CardSelectorPage), default(CardSelectorViewModel), defaultBindingMode: BindingMode.OneWay);
