@@ -29,6 +29,10 @@ namespace HSMetaDetector.ViewModels
     public class ClassSelectorViewModel : ReactiveObject, IRoutableViewModel
     {
         public string UrlPathSegment => "Select A Class";
+        /// <summary>
+        /// The address of the app's API, which LoadCards and LoadDecks read.
+        /// </summary>
+        public static string ApiAddress { get; set; } = "http://api.cardstats.example";
         public IScreen HostScreen { get; set; }
         private List<CardDTO> cardSet { get; set; }
         public List<CardDTO> CardSet { get { return cardSet; } set { this.cardSet = value; } }
@@ -95,9 +99,9 @@ namespace HSMetaDetector.ViewModels
                 .Where(p => p != HearthstoneClass.NONE)
                 .InvokeCommand(ShowCardSelector);
 
-            // WhenAnyValue also emits the current value when it subscribes, so the initial false
-            // gets saved once at construction. The value loaded later is saved again too.
-            this.WhenAnyValue(vm => vm.IncludeWildDecks)
+            // WhenAnyValue also emits the current value when it subscribes; that one is skipped,
+            // so only a changed value, the loaded one too, is saved.
+            this.WhenAnyValue(vm => vm.IncludeWildDecks).Skip(1)
                 .InvokeCommand(UpdateIncludeWildDeckSetting);
         }
 
@@ -109,13 +113,12 @@ namespace HSMetaDetector.ViewModels
         public async Task<CardFileDTO> LoadCards()
         {
             IsLoading = true;
-            var api = RestService.For<IHSMetaDetectorAPI>("http://api.cardstats.example");
+            var api = RestService.For<IHSMetaDetectorAPI>(ApiAddress, new RefitSettings(new NewtonsoftJsonContentSerializer()));
             try
             {
-                // Up to three retries one second apart, four tries in all. The synchronous policy
-                // only catches exceptions thrown when the call starts, not a task that fails
-                // later, because the task is returned unawaited.
-                return await Policy.Handle<Exception>().WaitAndRetry(new[] { TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1) }).Execute(() => api.GetCards());
+                // Up to three retries one second apart, four tries in all. The async policy awaits
+                // each try, so a request that fails is tried again.
+                return await Policy.Handle<Exception>().WaitAndRetryAsync(new[] { TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1) }).ExecuteAsync(() => api.GetCards());
             }
             catch (Exception e)
             {
@@ -129,13 +132,13 @@ namespace HSMetaDetector.ViewModels
             }
         }
 
-        public Task<DeckFileDTO> LoadDecks()
+        public async Task<DeckFileDTO> LoadDecks()
         {
             IsLoading = true;
-            var api = RestService.For<IHSMetaDetectorAPI>("http://api.cardstats.example");
+            var api = RestService.For<IHSMetaDetectorAPI>(ApiAddress, new RefitSettings(new NewtonsoftJsonContentSerializer()));
             try
             {
-                return Policy.Handle<Exception>().WaitAndRetry(new[] { TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1) }).Execute(() => api.GetDecks());
+                return await Policy.Handle<Exception>().WaitAndRetryAsync(new[] { TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(1) }).ExecuteAsync(() => api.GetDecks());
             }
             catch (Exception e)
             {
