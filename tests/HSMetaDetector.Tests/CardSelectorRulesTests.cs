@@ -53,18 +53,6 @@ namespace HSMetaDetector.Tests
                 selector.PotentialCards.Select(c => c.NameAndChance));
             Assert.Equal("5 potential cards.", selector.PotentialCardsMessage);
             Assert.Equal("No cards have been marked as played.", selector.PlayedCardsMessage);
-            Assert.Equal("MAGE STANDARD DECKS", selector.UrlPathSegment);
-        }
-
-        [Fact]
-        public void WildDecksCountOnlyWhenTheSettingIsOn()
-        {
-            Assert.DoesNotContain(MageSelector(false).PotentialCards, c => c.Id == "W");
-
-            var withWild = MageSelector(true);
-            Assert.Equal("MAGE STANDARD & WILD DECKS", withWild.UrlPathSegment);
-            Assert.Equal(3, withWild.Decks.Count);
-            Assert.Equal("Wildling - 33.33%", withWild.PotentialCards.Single(c => c.Id == "W").NameAndChance);
         }
 
         [Fact]

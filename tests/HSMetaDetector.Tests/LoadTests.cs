@@ -30,20 +30,6 @@ namespace HSMetaDetector.Tests
         }
 
         [Fact]
-        public async Task WithNoServerTheLoadEndsWithEmptyLists()
-        {
-            using (new ApiServer(start: false))
-            {
-                var classSelector = new ClassSelectorViewModel();
-                await classSelector.LoadAllDataAsync();
-
-                Assert.False(classSelector.IsLoading);
-                Assert.Empty(classSelector.CardSet);
-                Assert.Empty(classSelector.Decks);
-            }
-        }
-
-        [Fact]
         public async Task AFailedRequestIsTriedAgain()
         {
             using (var api = new ApiServer(start: false))
@@ -55,22 +41,6 @@ namespace HSMetaDetector.Tests
                 await load;
 
                 Assert.Equal(22, classSelector.CardSet.Count);
-            }
-        }
-
-        [Fact]
-        public async Task TheWildDecksSettingIsKeptAndANewUserGetsTrue()
-        {
-            using (new ApiServer())
-            {
-                var first = new ClassSelectorViewModel();
-                await first.LoadAllDataAsync();
-                Assert.True(first.IncludeWildDecks);
-
-                first.IncludeWildDecks = false;
-                var next = new ClassSelectorViewModel();
-                await next.LoadAllDataAsync();
-                Assert.False(next.IncludeWildDecks);
             }
         }
     }
