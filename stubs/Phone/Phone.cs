@@ -8,16 +8,14 @@ using System.Linq;
 using System.Reactive.Concurrency;
 using System.Threading;
 using HSMetaDetector.ViewModels;
-using ReactiveUI;
+using ReactiveUI.XamForms;
 using Xamarin.Forms;
 
 namespace HSMetaDetector.Stubs
 {
     public class Phone
     {
-        private NavigationPage host;
-
-        public App App { get; private set; }
+        private RoutedViewHost host;
 
         public Phone(string apiAddress)
         {
@@ -25,8 +23,7 @@ namespace HSMetaDetector.Stubs
             ClassSelectorViewModel.ApiAddress = apiAddress;
             OnMain(() =>
             {
-                App = new App();
-                host = (NavigationPage)App.MainPage;
+                host = (RoutedViewHost)new App().MainPage;
                 host.Pushed += (sender, e) =>
                 {
                     var stack = host.Navigation.NavigationStack;
@@ -167,8 +164,7 @@ namespace HSMetaDetector.Stubs
 
         private bool Busy()
         {
-            var router = ((IScreen)Splat.Locator.Current.GetService(typeof(IScreen))).Router;
-            return host.Navigation.NavigationStack.Count != router.NavigationStack.Count
+            return host.Navigation.NavigationStack.Count != host.Router.NavigationStack.Count
                 || Visible(ShownPage()).OfType<ActivityIndicator>().Any(i => i.IsRunning);
         }
 

@@ -2,7 +2,6 @@
 // NavigationPage that follows the IScreen's router.
 using System;
 using System.Linq;
-using System.Reactive.Linq;
 using Splat;
 using Xamarin.Forms;
 
