@@ -35,14 +35,13 @@ namespace HSMetaDetector.Views
             try
             {
                 var card = (PotentialCard)e.SelectedItem;
-                var name = card.Id;
+                var cardId = card.Id;
                 var view = (ListView)sender;
                 // Clearing the selection lets the same card be tapped again; this re-raises
                 // ItemSelected with null, which the guard above ignores.
                 view.SelectedItem = null;
 
-                // The card's Id is what gets passed as the name to mark as played.
-                this.ViewModel.MarkCardAsPlayed(name);
+                this.ViewModel.MarkCardAsPlayed(cardId);
             }
             catch (Exception)
             {
